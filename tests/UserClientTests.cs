@@ -49,4 +49,17 @@ public class UserClientTests
         Assert.Equal("", HttpHelper.Post("http://localhost:1/DevApi/loginIn", "UserName=alice"));
         Assert.Equal("", HttpHelper.GetTxt("http://localhost:1/UserRegister.html"));
     }
+
+    [Fact]
+    public void AttributeControlMap_SavedLogin_IsReadByNewOne()
+    {
+        string name = "alice" + Guid.NewGuid().ToString("N");
+        AttributeControlMap saved = new AttributeControlMap();
+        saved.UserName = name;
+        saved.Password = "secret";
+        saved.Save();
+        AttributeControlMap read = new AttributeControlMap();
+        Assert.Equal(name, read.UserName);
+        Assert.Equal("secret", read.Password);
+    }
 }

@@ -102,14 +102,14 @@ namespace FENLEVIA.UserClient
        [System.Configuration.UserScopedSetting]
        public string UserName
        {
-           get;
-           set;
+           get { return (string)this["UserName"]; }
+           set { this["UserName"] = value; }
        }
        [System.Configuration.UserScopedSetting]
        public string Password
        {
-           get;
-           set;
+           get { return (string)this["Password"]; }
+           set { this["Password"] = value; }
        }
 
     }
