@@ -26,7 +26,7 @@ namespace FENLEVIA.UserClient
             }
 
             string reply = HttpHelper.Post(ServerList.LoginIn, string.Format("UserName={0}&Password={1}",
-                Uri.EscapeDataString(user.UserName), Uri.EscapeDataString(user.Password ?? string.Empty)));
+                Uri.EscapeDataString(user.UserName), Uri.EscapeDataString(user.Password)));
             if (reply.Length == 0)
                 reply = "Login failed: no answer from " + ServerList.LoginIn;
 
