@@ -8,7 +8,8 @@ public class UserClientTests
 {
     static UserClientTests()
     {
-        StubServer.Start(new Uri("http://" + FENLEVIA.UserClient.Properties.Settings.Default.Url).Port);
+        try { StubServer.Start(new Uri("http://" + FENLEVIA.UserClient.Properties.Settings.Default.Url).Port); }
+        catch (System.ComponentModel.Win32Exception) { } // the stand-in started as the README says already listens there
     }
 
     [Fact]
