@@ -45,15 +45,13 @@ class HttpHelper
             req.CookieContainer = ClientCookie;
 
             // 写参数
-            Stream reqStream = req.GetRequestStream();
-            reqStream.Write(bs, 0, bs.Length);
-            reqStream.Close();
+            using (Stream reqStream = req.GetRequestStream())
+                reqStream.Write(bs, 0, bs.Length);
 
             // 接收返回值
-            HttpWebResponse rsp = (HttpWebResponse)req.GetResponse();
-            StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8);
-            strResult = reader.ReadToEnd();
-            reader.Close();
+            using (HttpWebResponse rsp = (HttpWebResponse)req.GetResponse())
+            using (StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8))
+                strResult = reader.ReadToEnd();
             if (strResult.StartsWith("\"") && strResult.EndsWith("\""))
                 strResult = strResult.Substring(1, strResult.Length - 2);
             return strResult;
@@ -82,10 +80,12 @@ class HttpHelper
         try
         {
             HttpWebRequest request = GetHttpWebRequest(url);
-            WebResponse webResponse1 = request.GetResponse();
-            StreamReader sr = new StreamReader(webResponse1.GetResponseStream(), Encoding.GetEncoding("gb2312"));
-            string txt = sr.ReadToEnd();
-            return txt;
+            using (WebResponse webResponse1 = request.GetResponse())
+            using (StreamReader sr = new StreamReader(webResponse1.GetResponseStream(), Encoding.GetEncoding("gb2312")))
+            {
+                string txt = sr.ReadToEnd();
+                return txt;
+            }
         }
         catch
         {

@@ -36,6 +36,7 @@ public class UserClientTests
         string second = HttpHelper.Post(ServerList.LoginIn, "UserName=alice&Password=secret");
         Assert.Equal("/DevApi/loginIn UserName=alice&Password=secret; session: new", first);
         Assert.EndsWith("session: yes", second);
+        Assert.StartsWith("https://", ServerList.TopUp);
     }
 
     [Fact]

@@ -43,13 +43,19 @@ namespace FENLEVIA.UserClient
                         fileStream = f.Open(FileMode.Append, FileAccess.Write);
                         writer = new StreamWriter(fileStream);
                     }
-                    writer.WriteLine(info);
-                    if (writer != null)
+                    try
                     {
-                        writer.Close();
-                        writer.Dispose();
-                        fileStream.Close();
-                        fileStream.Dispose();
+                        writer.WriteLine(info);
+                    }
+                    finally
+                    {
+                        if (writer != null)
+                        {
+                            writer.Close();
+                            writer.Dispose();
+                            fileStream.Close();
+                            fileStream.Dispose();
+                        }
                     }
                 }
             }
@@ -76,25 +82,25 @@ namespace FENLEVIA.UserClient
 
    public class ServerList
    {
-       public static readonly string LoginIn = string.Format("http://{0}/DevApi/loginIn", Properties.Settings.Default.Url);
+       public static readonly string LoginIn = string.Format("https://{0}/DevApi/loginIn", Properties.Settings.Default.Url);
 
-       public static readonly string GetPhone = string.Format("http://{0}/DevApi/getMobilenum", Properties.Settings.Default.Url);
+       public static readonly string GetPhone = string.Format("https://{0}/DevApi/getMobilenum", Properties.Settings.Default.Url);
 
-       public static readonly string GetMessage = string.Format("http://{0}/DevApi/getVcodeAndReleaseMobile", Properties.Settings.Default.Url);
+       public static readonly string GetMessage = string.Format("https://{0}/DevApi/getVcodeAndReleaseMobile", Properties.Settings.Default.Url);
 
-       public static readonly string GetCategory = string.Format("http://{0}/DevApi/GetCategoryList", Properties.Settings.Default.Url);
+       public static readonly string GetCategory = string.Format("https://{0}/DevApi/GetCategoryList", Properties.Settings.Default.Url);
 
-       public static readonly string TopUp =string.Format("http://{0}/DevApi/TopUp", Properties.Settings.Default.Url);
+       public static readonly string TopUp =string.Format("https://{0}/DevApi/TopUp", Properties.Settings.Default.Url);
 
-       public static readonly string GetIncome = string.Format("http://{0}/DevApi/GetIncome", Properties.Settings.Default.Url);
+       public static readonly string GetIncome = string.Format("https://{0}/DevApi/GetIncome", Properties.Settings.Default.Url);
 
-       public static readonly string CancelPhone = string.Format("http://{0}/DevApi/cancelSMSRecvAll", Properties.Settings.Default.Url);
+       public static readonly string CancelPhone = string.Format("https://{0}/DevApi/cancelSMSRecvAll", Properties.Settings.Default.Url);
 
-       public static readonly string AddBlack = string.Format("http://{0}/DevApi/addIgnoreList", Properties.Settings.Default.Url);
+       public static readonly string AddBlack = string.Format("https://{0}/DevApi/addIgnoreList", Properties.Settings.Default.Url);
 
-       public static readonly string Register = string.Format("http://{0}/UserRegister.html",Properties.Settings.Default.Url);
+       public static readonly string Register = string.Format("https://{0}/UserRegister.html",Properties.Settings.Default.Url);
 
-       public static readonly string CheckName = string.Format("http://{0}/CheckName.html",Properties.Settings.Default.Url);
+       public static readonly string CheckName = string.Format("https://{0}/CheckName.html",Properties.Settings.Default.Url);
    }
 
    public class AttributeControlMap :System.Configuration.ApplicationSettingsBase
