@@ -7,7 +7,7 @@ dir=~/.config/.mono/httplistener; trust=~/.config/.mono/new-certs/Trust; port=${
 mkdir -p "$dir" "$trust"
 # Mono's TLS takes a key only when each of its numbers fills its whole length: make keys until one does
 until openssl req -x509 -newkey rsa:2048 -nodes -subj /CN=localhost -addext subjectAltName=DNS:localhost \
-        -days 3650 -keyout "$key" -out "$dir/$port.cer" 2>/dev/null &&
+        -days 3650 -keyout "$key" -out "$dir/$port.cer" 2>/dev/null || exit
     openssl rsa -in "$key" -noout -text | tr -d ' :' | awk '/^[0-9a-f]+$/ {h[f] = h[f] $0; next} {f = $0}
         END {for (f in h) {sub(/^00/, "", h[f]); if (length(h[f]) != (f ~ /modulus|privateExponent/ ? 512 : 256)) exit 1}}'
 do :; done
