@@ -80,8 +80,8 @@ class HttpHelper
         try
         {
             HttpWebRequest request = GetHttpWebRequest(url);
-            using (WebResponse webResponse1 = request.GetResponse())
-            using (StreamReader sr = new StreamReader(webResponse1.GetResponseStream(), Encoding.GetEncoding("gb2312")))
+            using (WebResponse webResponse = request.GetResponse())
+            using (StreamReader sr = new StreamReader(webResponse.GetResponseStream(), Encoding.GetEncoding("gb2312")))
             {
                 string txt = sr.ReadToEnd();
                 return txt;
