@@ -49,7 +49,7 @@ class HttpHelper
                 reqStream.Write(bs, 0, bs.Length);
 
             // 接收返回值
-            using (HttpWebResponse rsp = (HttpWebResponse)req.GetResponse())
+            using (WebResponse rsp = req.GetResponse())
             using (StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8))
                 strResult = reader.ReadToEnd();
             if (strResult.StartsWith("\"") && strResult.EndsWith("\""))
