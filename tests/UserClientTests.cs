@@ -8,7 +8,7 @@ public class UserClientTests
 {
     static UserClientTests()
     {
-        try { StubServer.Start(new Uri("http://" + FENLEVIA.UserClient.Properties.Settings.Default.Url).Port); }
+        try { StubServer.Start(new Uri("https://" + FENLEVIA.UserClient.Properties.Settings.Default.Url).Port); }
         catch (System.ComponentModel.Win32Exception) { } // the stand-in started as the README says already listens there
     }
 
